@@ -27,7 +27,14 @@ public static class Host
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null)
         {
-            Run(line);
+            try
+            {
+                Run(line);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("cannot do '" + line + "' here: " + e.Message);
+            }
         }
     }
 

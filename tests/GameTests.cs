@@ -34,6 +34,16 @@ public class GameTests
         return GameObject.FindGameObjectWithTag(tag).GetComponent<T>();
     }
 
+    // Both cameras on Toview (a stop's view) or on RCCCarCamera.
+    static void StopView(bool on)
+    {
+        foreach (var tag in new[] { "MainCamera", "leftcam" })
+        {
+            Assert.Equal(!on, Cam<RCCCarCamera>(tag).enabled);
+            Assert.Equal(on, Cam<Toview>(tag).enabled);
+        }
+    }
+
     static GameObject Bus()
     {
         return GameObject.FindGameObjectWithTag("Player");
@@ -282,11 +292,7 @@ public class GameTests
         var held = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
         Drive(Host.Stops[0] + new Vector3(-6, 0, 0));
         Assert.Equal(held, Bus().GetComponent<Rigidbody>().constraints);
-        foreach (var tag in new[] { "MainCamera", "leftcam" })
-        {
-            Assert.False(Cam<RCCCarCamera>(tag).enabled);
-            Assert.True(Cam<Toview>(tag).enabled);
-        }
+        StopView(true);
         Do("drive 700 101 800");
         Assert.Equal(new Vector3(774, 101, 874), Bus().transform.position);
         Do("wait 6.9");
@@ -295,11 +301,7 @@ public class GameTests
         Do("wait 3.1");
         Assert.Equal(0, Tagged("Female"));
         Assert.Equal(RigidbodyConstraints.None, Bus().GetComponent<Rigidbody>().constraints);
-        foreach (var tag in new[] { "MainCamera", "leftcam" })
-        {
-            Assert.True(Cam<RCCCarCamera>(tag).enabled);
-            Assert.False(Cam<Toview>(tag).enabled);
-        }
+        StopView(false);
     }
 
     [Fact]
@@ -308,8 +310,7 @@ public class GameTests
         Pickup(1);
         DropOff(1);
         Assert.Equal(4, Tagged("back"));
-        Assert.True(Cam<Toview>("MainCamera").enabled);
-        Assert.False(Cam<RCCCarCamera>("leftcam").enabled);
+        StopView(true);
         Assert.True(Bus().GetComponent<Rigidbody>().constraints.HasFlag(RigidbodyConstraints.FreezePositionX));
         var station = Host.Stops[1] + Host.DropOff + Host.Station;
         var before = Vector3.Distance(Find("Passenger(Clone)").transform.position, station);
@@ -324,6 +325,7 @@ public class GameTests
         DropOff(1);
         Assert.Equal(0, Tagged("back"));
         Assert.False(Cam<Toview>("MainCamera").enabled);
+        Assert.False(Cam<Toview>("leftcam").enabled);
         Assert.Equal(RigidbodyConstraints.None, Bus().GetComponent<Rigidbody>().constraints);
     }
 
