@@ -266,7 +266,6 @@ namespace UnityEngine
     {
         None = 0,
         FreezePositionX = 2,
-        FreezePositionY = 4,
         FreezePositionZ = 8,
         FreezeRotation = 112
     }
@@ -281,7 +280,7 @@ namespace UnityEngine
             var p = transform.position;
             transform.position = new Vector3(
                 constraints.HasFlag(RigidbodyConstraints.FreezePositionX) ? p.x : position.x,
-                constraints.HasFlag(RigidbodyConstraints.FreezePositionY) ? p.y : position.y,
+                position.y,
                 constraints.HasFlag(RigidbodyConstraints.FreezePositionZ) ? p.z : position.z);
         }
     }
