@@ -523,10 +523,14 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     var pair = (colliders[i], colliders[j]);
-                    if (colliders[i].Touches(colliders[j]) && seen.Add(pair) && !touching.Contains(pair))
+                    if (colliders[i].Touches(colliders[j]))
                     {
-                        Enter(colliders[i], colliders[j]);
-                        Enter(colliders[j], colliders[i]);
+                        seen.Add(pair);
+                        if (!touching.Contains(pair))
+                        {
+                            Enter(colliders[i], colliders[j]);
+                            Enter(colliders[j], colliders[i]);
+                        }
                     }
                 }
             }
