@@ -18,64 +18,64 @@ public class Stop1 : MonoBehaviour {
 		if (PlayerPrefs.GetInt("LevelNumber") == 1) {
 						// Each level spawns two civilian and two civilian1 copies one unit apart
 						// on x and z, e.g. (780, 874) to (783, 877), so they don't overlap.
-						go [0] = Instantiate (civilian, new Vector3 (780f, 100f, 874f), Quaternion.identity) as GameObject;
-						go [1] = Instantiate (civilian, new Vector3 (781f, 100f, 875f), Quaternion.identity) as GameObject;
-						go [2] = Instantiate (civilian1, new Vector3 (782f, 100f, 876f), Quaternion.identity) as GameObject;
-						go [3] = Instantiate (civilian1, new Vector3 (783f, 100f, 877f), Quaternion.identity) as GameObject;
+						go [0] = Instantiate (civilian, new Vector3 (780f, 100f, 874f), Quaternion.identity);
+						go [1] = Instantiate (civilian, new Vector3 (781f, 100f, 875f), Quaternion.identity);
+						go [2] = Instantiate (civilian1, new Vector3 (782f, 100f, 876f), Quaternion.identity);
+						go [3] = Instantiate (civilian1, new Vector3 (783f, 100f, 877f), Quaternion.identity);
 								}
 		if (PlayerPrefs.GetInt("LevelNumber") == 2) {
-			go [0] = Instantiate (civilian, new Vector3 (721f, 100f, 701f), Quaternion.identity) as GameObject;
-			go [1] = Instantiate (civilian, new Vector3 (722f, 100f, 702f), Quaternion.identity) as GameObject;
-			go [2] = Instantiate (civilian1, new Vector3 (723f, 100f, 703f), Quaternion.identity) as GameObject;
-			go [3] = Instantiate (civilian1, new Vector3 (724f, 100f, 704f), Quaternion.identity) as GameObject;
+			go [0] = Instantiate (civilian, new Vector3 (721f, 100f, 701f), Quaternion.identity);
+			go [1] = Instantiate (civilian, new Vector3 (722f, 100f, 702f), Quaternion.identity);
+			go [2] = Instantiate (civilian1, new Vector3 (723f, 100f, 703f), Quaternion.identity);
+			go [3] = Instantiate (civilian1, new Vector3 (724f, 100f, 704f), Quaternion.identity);
 		}
 		if (PlayerPrefs.GetInt("LevelNumber") == 3) {
-			go [0] = Instantiate (civilian, new Vector3 (591f, 100f, 516f), Quaternion.identity) as GameObject;
-			go [1] = Instantiate (civilian, new Vector3 (592f, 100f, 517f), Quaternion.identity) as GameObject;
-			go [2] = Instantiate (civilian1, new Vector3 (593f, 100f, 518f), Quaternion.identity) as GameObject;
-			go [3] = Instantiate (civilian1, new Vector3 (594f, 100f, 519f), Quaternion.identity) as GameObject;
+			go [0] = Instantiate (civilian, new Vector3 (591f, 100f, 516f), Quaternion.identity);
+			go [1] = Instantiate (civilian, new Vector3 (592f, 100f, 517f), Quaternion.identity);
+			go [2] = Instantiate (civilian1, new Vector3 (593f, 100f, 518f), Quaternion.identity);
+			go [3] = Instantiate (civilian1, new Vector3 (594f, 100f, 519f), Quaternion.identity);
 		}
 		if (PlayerPrefs.GetInt("LevelNumber") == 4) {
-			go [0] = Instantiate (civilian, new Vector3 (346f, 100f, 471f), Quaternion.identity) as GameObject;
-			go [1] = Instantiate (civilian, new Vector3 (347f, 100f, 472f), Quaternion.identity) as GameObject;
-			go [2] = Instantiate (civilian1, new Vector3 (348f, 100f, 473f), Quaternion.identity) as GameObject;
-			go [3] = Instantiate (civilian1, new Vector3 (349f, 100f, 474f), Quaternion.identity) as GameObject;
+			go [0] = Instantiate (civilian, new Vector3 (346f, 100f, 471f), Quaternion.identity);
+			go [1] = Instantiate (civilian, new Vector3 (347f, 100f, 472f), Quaternion.identity);
+			go [2] = Instantiate (civilian1, new Vector3 (348f, 100f, 473f), Quaternion.identity);
+			go [3] = Instantiate (civilian1, new Vector3 (349f, 100f, 474f), Quaternion.identity);
 		}
 		if (PlayerPrefs.GetInt("LevelNumber") == 5) {
-			go [0] = Instantiate (civilian, new Vector3 (231f, 100f, 644f), Quaternion.identity) as GameObject;
-			go [1] = Instantiate (civilian, new Vector3 (232f, 100f, 645f), Quaternion.identity) as GameObject;
-			go [2] = Instantiate (civilian1, new Vector3 (233f, 100f, 646f), Quaternion.identity) as GameObject;
-			go [3] = Instantiate (civilian1, new Vector3 (234f, 100f, 647f), Quaternion.identity) as GameObject;
+			go [0] = Instantiate (civilian, new Vector3 (231f, 100f, 644f), Quaternion.identity);
+			go [1] = Instantiate (civilian, new Vector3 (232f, 100f, 645f), Quaternion.identity);
+			go [2] = Instantiate (civilian1, new Vector3 (233f, 100f, 646f), Quaternion.identity);
+			go [3] = Instantiate (civilian1, new Vector3 (234f, 100f, 647f), Quaternion.identity);
 		}
 		if (PlayerPrefs.GetInt("LevelNumber") == 6) {
-			go [0] = Instantiate (civilian, new Vector3 (132f, 100f, 874f), Quaternion.identity) as GameObject;
-			go [1] = Instantiate (civilian, new Vector3 (133f, 100f, 875f), Quaternion.identity) as GameObject;
-			go [2] = Instantiate (civilian1, new Vector3 (131f, 100f, 876f), Quaternion.identity) as GameObject;
-			go [3] = Instantiate (civilian1, new Vector3 (132f, 100f, 877f), Quaternion.identity) as GameObject;
+			go [0] = Instantiate (civilian, new Vector3 (132f, 100f, 874f), Quaternion.identity);
+			go [1] = Instantiate (civilian, new Vector3 (133f, 100f, 875f), Quaternion.identity);
+			go [2] = Instantiate (civilian1, new Vector3 (131f, 100f, 876f), Quaternion.identity);
+			go [3] = Instantiate (civilian1, new Vector3 (132f, 100f, 877f), Quaternion.identity);
 		}
 		if (PlayerPrefs.GetInt("LevelNumber") == 7) {
-			go [0] = Instantiate (civilian, new Vector3 (390f, 100f, 1061f), Quaternion.identity) as GameObject;
-			go [1] = Instantiate (civilian, new Vector3 (391f, 100f, 1062f), Quaternion.identity) as GameObject;
-			go [2] = Instantiate (civilian1, new Vector3 (392f, 100f, 1063f), Quaternion.identity) as GameObject;
-			go [3] = Instantiate (civilian1, new Vector3 (393f, 100f, 1064f), Quaternion.identity) as GameObject;
+			go [0] = Instantiate (civilian, new Vector3 (390f, 100f, 1061f), Quaternion.identity);
+			go [1] = Instantiate (civilian, new Vector3 (391f, 100f, 1062f), Quaternion.identity);
+			go [2] = Instantiate (civilian1, new Vector3 (392f, 100f, 1063f), Quaternion.identity);
+			go [3] = Instantiate (civilian1, new Vector3 (393f, 100f, 1064f), Quaternion.identity);
 		}
 		if (PlayerPrefs.GetInt("LevelNumber") == 8) {
-			go [0] = Instantiate (civilian, new Vector3 (538f, 100f, 1242f), Quaternion.identity) as GameObject;
-			go [1] = Instantiate (civilian, new Vector3 (539f, 100f, 1243f), Quaternion.identity) as GameObject;
-			go [2] = Instantiate (civilian1, new Vector3 (540f, 100f, 1244f), Quaternion.identity) as GameObject;
-			go [3] = Instantiate (civilian1, new Vector3 (541f, 100f, 1245f), Quaternion.identity) as GameObject;
+			go [0] = Instantiate (civilian, new Vector3 (538f, 100f, 1242f), Quaternion.identity);
+			go [1] = Instantiate (civilian, new Vector3 (539f, 100f, 1243f), Quaternion.identity);
+			go [2] = Instantiate (civilian1, new Vector3 (540f, 100f, 1244f), Quaternion.identity);
+			go [3] = Instantiate (civilian1, new Vector3 (541f, 100f, 1245f), Quaternion.identity);
 		}
 		if (PlayerPrefs.GetInt("LevelNumber") == 9) {
-			go [0] = Instantiate (civilian, new Vector3 (762f, 100f, 1227f), Quaternion.identity) as GameObject;
-			go [1] = Instantiate (civilian, new Vector3 (763f, 100f, 1228f), Quaternion.identity) as GameObject;
-			go [2] = Instantiate (civilian1, new Vector3 (764f, 100f, 1229f), Quaternion.identity) as GameObject;
-			go [3] = Instantiate (civilian1, new Vector3 (765f, 100f, 1230f), Quaternion.identity) as GameObject;
+			go [0] = Instantiate (civilian, new Vector3 (762f, 100f, 1227f), Quaternion.identity);
+			go [1] = Instantiate (civilian, new Vector3 (763f, 100f, 1228f), Quaternion.identity);
+			go [2] = Instantiate (civilian1, new Vector3 (764f, 100f, 1229f), Quaternion.identity);
+			go [3] = Instantiate (civilian1, new Vector3 (765f, 100f, 1230f), Quaternion.identity);
 		}
 		if (PlayerPrefs.GetInt("LevelNumber") == 10) {
-			go [0] = Instantiate (civilian, new Vector3 (778f, 100f, 1063f), Quaternion.identity) as GameObject;
-			go [1] = Instantiate (civilian, new Vector3 (779f, 100f, 1064f), Quaternion.identity) as GameObject;
-			go [2] = Instantiate (civilian1, new Vector3 (780f, 100f, 1065f), Quaternion.identity) as GameObject;
-			go [3] = Instantiate (civilian1, new Vector3 (781f, 100f, 1066f), Quaternion.identity) as GameObject;
+			go [0] = Instantiate (civilian, new Vector3 (778f, 100f, 1063f), Quaternion.identity);
+			go [1] = Instantiate (civilian, new Vector3 (779f, 100f, 1064f), Quaternion.identity);
+			go [2] = Instantiate (civilian1, new Vector3 (780f, 100f, 1065f), Quaternion.identity);
+			go [3] = Instantiate (civilian1, new Vector3 (781f, 100f, 1066f), Quaternion.identity);
 		}
 			// Needs an object tagged "Player" when Start runs; Update reads its position every
 			// frame once run is set.

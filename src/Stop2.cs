@@ -55,10 +55,10 @@ public class Stop2 : MonoBehaviour {
 							GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>().constraints=RigidbodyConstraints.FreezePositionX|RigidbodyConstraints.FreezePositionZ|RigidbodyConstraints.FreezeRotation;
 							// Spawned in a row along z at -1, 0, +1 and +2 from the car,
 							// alternating civilian1 and civilian.
-							go1 [0] = Instantiate (civilian1, new Vector3 (other.transform.position.x,other.transform.position.y,other.transform.position.z-1),  Quaternion.identity) as GameObject;
-							go1 [1] = Instantiate (civilian, new Vector3 (other.transform.position.x,other.transform.position.y,other.transform.position.z),  Quaternion.identity) as GameObject;
-							go1 [2] = Instantiate (civilian1, new Vector3 (other.transform.position.x,other.transform.position.y,other.transform.position.z+1),  Quaternion.identity) as GameObject;
-							go1 [3] = Instantiate (civilian, new Vector3 (other.transform.position.x,other.transform.position.y,other.transform.position.z+2),  Quaternion.identity) as GameObject;
+							go1 [0] = Instantiate (civilian1, new Vector3 (other.transform.position.x,other.transform.position.y,other.transform.position.z-1),  Quaternion.identity);
+							go1 [1] = Instantiate (civilian, new Vector3 (other.transform.position.x,other.transform.position.y,other.transform.position.z),  Quaternion.identity);
+							go1 [2] = Instantiate (civilian1, new Vector3 (other.transform.position.x,other.transform.position.y,other.transform.position.z+1),  Quaternion.identity);
+							go1 [3] = Instantiate (civilian, new Vector3 (other.transform.position.x,other.transform.position.y,other.transform.position.z+2),  Quaternion.identity);
 							// Facing and the walk animation are set once here; Update only moves
 							// them and re-aims.
 							if(go1 [0]){
