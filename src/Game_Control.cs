@@ -303,20 +303,20 @@ public class Game_Control : MonoBehaviour
                                             {
 
                                                 // Level 9 start point, facing 0 degrees.
-                                                Instantiate(busGreen, new Vector3(474.0f, 101.0f, 1166.0f), Quaternion.Euler(0, -0, 0));
+                                                Instantiate(busGreen, new Vector3(474.0f, 101.0f, 1166.0f), Quaternion.Euler(0, 0, 0));
                                             }
                                             else
                                             {
                                                 if (PlayerPrefs.GetInt("BusNumber") == 1) //red
                                                 {
 
-                                                    Instantiate(busRed, new Vector3(474.0f, 103.0f, 1166.0f), Quaternion.Euler(0, -0, 0));
+                                                    Instantiate(busRed, new Vector3(474.0f, 103.0f, 1166.0f), Quaternion.Euler(0, 0, 0));
                                                 }
                                                 else
                                                 {
                                                     if (PlayerPrefs.GetInt("BusNumber") == 2)
                                                     {
-                                                        Instantiate(BusBlue, new Vector3(474.0f, 101.0f, 1166.0f), Quaternion.Euler(0, -0, 0));
+                                                        Instantiate(BusBlue, new Vector3(474.0f, 101.0f, 1166.0f), Quaternion.Euler(0, 0, 0));
                                                     }
                                                 }
                                             }
