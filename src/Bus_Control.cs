@@ -9,7 +9,7 @@ using UnityEngine.Advertisements;
 /// </summary>
 public class Bus_Control : MonoBehaviour
 {
-    int i;
+    int pickups;
     void Start()
     {
         HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
@@ -35,13 +35,13 @@ public class Bus_Control : MonoBehaviour
     {
         if (other.gameObject.tag == "Female")
         {
-            // i counts pickups for this bus instance. It starts at 0 again on every scene load,
-            // because the bus is spawned anew.
-            i = i + 1;
+            // The count is per bus instance. It starts at 0 again on every scene load, because the
+            // bus is spawned anew.
+            pickups = pickups + 1;
             Destroy(other.gameObject);
             // Only the fourth pickup frees the body and switches both cameras from Toview to
             // RCCCarCamera. Later pickups only destroy the passenger.
-            if (i == 4)
+            if (pickups == 4)
             {
                 gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
                 GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().enabled = true;
